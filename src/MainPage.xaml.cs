@@ -54,6 +54,7 @@ namespace Personality_Number_Test
         {
             var numeric = System.Windows.Input.InputScopeNameValue.TelephoneNumber;
             textBoxControl.InputScope = new System.Windows.Input.InputScope() { Names = { new System.Windows.Input.InputScopeName() { NameValue = numeric } } };
+            textBoxControl.TextChanged += (sender, e) => MaskNumbericInput(textBoxControl, false);
         }
 
         // Setting numbepadpoud all text boxes

@@ -68,6 +68,14 @@ namespace Tests
         }
 
         [Fact]
+        public void DateBoxes_DropNumberPadSymbols()
+        {
+            string screen = Calculate("1-5", "1", "2000");
+            Assert.Contains("txtBoxDay: [15]", screen);
+            Assert.Contains("txtBoxNumber: [Your number is 9]", screen);
+        }
+
+        [Fact]
         public void Clear_EmptiesDateAndHidesResult()
         {
             Calculate("25", "12", "1990");
