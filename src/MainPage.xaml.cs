@@ -112,6 +112,14 @@ namespace Personality_Number_Test
                     return;
                 }
 
+                // A year from 1900 that fits the four-character box has exactly four digits, which
+                // GetTotalFromDOB needs when it splits the year.
+                if (year < 1900 || year > 9999)
+                {
+                    MessageBox.Show("Please choose for the year a number between 1900 and 9999!", "Error", MessageBoxButton.OK);
+                    return;
+                }
+
                 // February's cap depends on IsLeapYear: 29 in a leap year, 28 otherwise. Unlike
                 // the other failures, these two also clear the day box.
                 if (month == 2)
@@ -142,13 +150,6 @@ namespace Personality_Number_Test
                         MessageBox.Show("Please choose for the day a number between 1 and 30!", "Error", MessageBoxButton.OK);
                         return;
                     }
-                }
-                // A year from 1900 that fits the four-character box has exactly four digits, which
-                // GetTotalFromDOB needs when it splits the year.
-                if (year < 1900 || year > 9999)
-                {
-                    MessageBox.Show("Please choose for the year a number between 1900 and 9999!", "Error", MessageBoxButton.OK);
-                    return;
                 }
                 // Example: 25/12/1990 gives 2+5+1+2+1+9+9+0 = 29, then 2+9 = 11, then 1+1 = 2.
                 CalculateYourNumber();

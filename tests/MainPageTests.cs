@@ -52,6 +52,7 @@ namespace Tests
         [InlineData("1", "13", "2000", "Error: Please choose for the month a number between 1 and 12!")]
         [InlineData("31", "4", "1990", "Error: Please choose for the day a number between 1 and 30!")]
         [InlineData("1", "1", "1899", "Error: Please choose for the year a number between 1900 and 9999!")]
+        [InlineData("10", "2", "", "Error: Please choose for the year a number between 1900 and 9999!")]
         public void Calculate_RejectsInvalidDate(string day, string month, string year, string message)
         {
             string screen = Calculate(day, month, year);
