@@ -18,7 +18,7 @@ namespace Microsoft.Phone.Controls
 
         // Loads the XAML that the URI names from the app's assembly and shows a new object of its
         // x:Class. A failure is reported to NavigationFailed, then thrown on to the caller.
-        public bool Navigate(Uri source)
+        public void Navigate(Uri source)
         {
             try
             {
@@ -32,7 +32,6 @@ namespace Microsoft.Phone.Controls
                 throw;
             }
             Navigated?.Invoke(this, new NavigationEventArgs());
-            return true;
         }
     }
 
